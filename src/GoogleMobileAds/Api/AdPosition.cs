@@ -1,0 +1,16 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Where a banner ad is anchored on screen.
+    /// </summary>
+    public enum AdPosition
+    {
+        Top,
+        Bottom,
+        TopLeft,
+        TopRight,
+        BottomLeft,
+        BottomRight,
+        Center
+    }
+}

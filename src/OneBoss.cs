@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A boss's data. hpMax and npNow are its maximum and current health, and dead marks it as
+/// defeated.
+/// </summary>
+public class OneBoss
+{
+    public int id;
+    public int hpMax;
+    public int npNow;
+    public int reward;
+    public string name;
+    public string patchImgNormal = string.Empty;
+    public string patchImgAttack = string.Empty;
+    public string patchImgDeath = string.Empty;
+    public string patchImgFon = string.Empty;
+    public bool dead;
+    public List<Vector3> PosWeaponstart;
+
+    public void InitializeWeaponStart(List<Vector3> v)
+    {
+        // The list made here is replaced straight away, so PosWeaponstart ends up sharing the
+        // caller's list v.
+        PosWeaponstart = new List<Vector3>();
+        PosWeaponstart = v;
+    }
+}
