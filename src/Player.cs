@@ -131,7 +131,7 @@ public class Player : MonoBehaviour
 
     public float Attack()
     {
-        return damage;
+        return basicDamag;
     }
 
     /// <summary>
