@@ -33,7 +33,7 @@ public static class SceneBuilder
         Boss boss = cameraObject.AddComponent<Boss>();
         NewbieManager newbie = cameraObject.AddComponent<NewbieManager>();
 
-        sound.Fon = Add<AudioSource>("Music", cameraObject.transform);
+        sound.Fon = Add<AudioSource>("BackgroundMusic", cameraObject.transform);
         sound.Fon.clip = Resources.Load<AudioClip>("Content/Sounds/music");
         sound.Fon.Play();
         sound.OnePlay = Add<AudioSource>("Effects", cameraObject.transform);
