@@ -58,7 +58,13 @@ public static class Program
                 SceneRunner.Drag(target, new Vector2(Number(words, 2), Number(words, 3)));
                 break;
             case "scroll":
-                target.GetComponent<ScrollRect>().normalizedPosition = new Vector2(Number(words, 2), Number(words, 3));
+                ScrollRect list = target.GetComponent<ScrollRect>();
+                if (list == null)
+                {
+                    Console.WriteLine(words[1] + " is no scroll list");
+                    break;
+                }
+                list.normalizedPosition = new Vector2(Number(words, 2), Number(words, 3));
                 break;
             case "wait":
                 SceneRunner.Run(Number(words, 1));
@@ -77,7 +83,12 @@ public static class Program
 
     static float Number(string[] words, int index)
     {
-        return words.Length > index ? float.Parse(words[index], CultureInfo.InvariantCulture) : 0f;
+        float number = 0f;
+        if (words.Length > index)
+        {
+            float.TryParse(words[index], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+        }
+        return number;
     }
 
     /// <summary>

@@ -264,7 +264,7 @@ public class JobTests : GameTest
         int shown = 0;
         for (int i = 0; i < game.objectmanager.ParentItem.childCount; i++)
         {
-            shown += int.Parse(game.objectmanager.ParentItem.GetChild(i).GetComponentInChildren<Text>().text);
+            shown += int.Parse(game.objectmanager.ParentItem.GetChild(i).gameObject.GetComponentInChildren<Text>().text);
         }
         Assert.Equal(8, shown);
         Assert.Equal(game.player.weapons[0].Count(), PlayerPrefs.GetInt("weapon1"));

@@ -52,7 +52,7 @@ public class RuleTests : GameTest
         Assert.Equal(0f, items.GetChild(6).localPosition.y);
         Assert.Equal("Content/UI/х2", items.GetChild(0).GetChild(0).GetComponent<Image>().sprite.name);
         Assert.Equal("Content/Оружие/кирпич", items.GetChild(4).GetChild(0).GetComponent<Image>().sprite.name);
-        Assert.Equal("2", items.GetChild(5).GetComponentInChildren<Text>().text);
+        Assert.Equal("2", items.GetChild(5).gameObject.GetComponentInChildren<Text>().text);
         Assert.True(Active("RewardWindow"));
     }
 

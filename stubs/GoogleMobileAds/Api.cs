@@ -5,6 +5,9 @@ using System.Collections.Generic;
 using GoogleMobileAds.Common;
 using UnityEngine;
 
+// With no network no ad fails to load, and no ad is clicked: those events never fire.
+#pragma warning disable CS0067
+
 namespace GoogleMobileAds.Api
 {
     public class MobileAds

@@ -193,11 +193,6 @@ namespace UnityEngine
             return gameObject.GetComponent<T>();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            return gameObject.GetComponentInChildren<T>();
-        }
-
         /// <summary>
         /// A member-wise copy re-attached to the clone; Awake and Start run again on it.
         /// </summary>
