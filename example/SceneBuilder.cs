@@ -100,11 +100,12 @@ public static class SceneBuilder
         Transform mods = Panel("Mods", canvas, om);
         om.timeModText = new List<Text>();
         om.modsCountText = new List<Text>();
-        for (int i = 0; i < 4; i++)
+        Mod[] boosters = { new Mod.X2(), new Mod.X5(), new Mod.X10(), new Mod.X20() };
+        for (int i = 0; i < boosters.Length; i++)
         {
             int id = i;
             Button mod = Button(mods, "Mod" + i, () => manager.UseMod(id));
-            Add<Image>("Icon", mod.transform).sprite = Resources.Load<Sprite>("Content/UI/х" + new[] { 2, 5, 10, 20 }[i]);
+            Add<Image>("Icon", mod.transform).sprite = Resources.Load<Sprite>(boosters[i].PatchImage());
             om.timeModText.Add(Add<Text>("Time", Make("Badge", mod.transform).transform));
             om.modsCountText.Add(Add<Text>("Count", mod.transform));
         }

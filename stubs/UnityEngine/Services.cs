@@ -36,7 +36,6 @@ namespace UnityEngine
 
         public static string FilePath
         {
-            get { return path; }
             set { path = value; ints = null; strings = null; }
         }
 
