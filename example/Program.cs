@@ -123,28 +123,30 @@ public static class Program
             return;
         }
         string line = new string(' ', depth * 2) + t.name;
-        foreach (Component c in new List<Component> { t.GetComponent<Text>(), t.GetComponent<Image>(), t.GetComponent<Selectable>(), t.GetComponent<AudioSource>() })
+        Text text = t.GetComponent<Text>();
+        Image image = t.GetComponent<Image>();
+        Graphic graphic = t.GetComponent<Graphic>();
+        Selectable selectable = t.GetComponent<Selectable>();
+        AudioSource audio = t.GetComponent<AudioSource>();
+        if (text)
         {
-            if (c is Text text)
-            {
-                line += " \"" + text.text + "\"";
-            }
-            if (c is Image image && image.sprite)
-            {
-                line += " [" + image.sprite.name + "]";
-            }
-            if (c is Graphic graphic && (graphic.color.r != 1f || graphic.color.g != 1f || graphic.color.b != 1f || graphic.color.a != 1f))
-            {
-                line += " " + graphic.color;
-            }
-            if (c is Selectable selectable && (!selectable.interactable || !selectable.enabled))
-            {
-                line += " (disabled)";
-            }
-            if (c is AudioSource audio)
-            {
-                line += " volume " + audio.volume + (audio.isPlaying ? " playing " + audio.clip.name : "") + (audio.lastOneShot ? " last " + audio.lastOneShot.name : "");
-            }
+            line += " \"" + text.text + "\"";
+        }
+        if (image && image.sprite)
+        {
+            line += " [" + image.sprite.name + "]";
+        }
+        if (graphic && (graphic.color.r != 1f || graphic.color.g != 1f || graphic.color.b != 1f || graphic.color.a != 1f))
+        {
+            line += " " + graphic.color;
+        }
+        if (selectable && (!selectable.interactable || !selectable.enabled))
+        {
+            line += " (disabled)";
+        }
+        if (audio)
+        {
+            line += " volume " + audio.volume + (audio.isPlaying ? " playing " + audio.clip.name : "") + (audio.lastOneShot ? " last " + audio.lastOneShot.name : "");
         }
         lines.Add(line);
         for (int i = 0; i < t.childCount; i++)

@@ -67,7 +67,7 @@ public class JobTests : GameTest
         Transform popup = Find("DamagePool").transform.GetChild(0);
         Assert.True(popup.gameObject.activeSelf);
         Assert.Equal("-1", popup.GetComponent<Text>().text);
-        Assert.StartsWith("Content/Sounds/hit", Find("Effects").GetComponent<AudioSource>().lastOneShot.name);
+        Assert.StartsWith("Content/Sounds/hit", LastSound());
 
         for (int i = 0; i < 3; i++)
         {
@@ -158,7 +158,7 @@ public class JobTests : GameTest
         SceneRunner.Run(0.35f);
         Assert.Equal("4 975", Text("Hp"));
         Assert.Equal("Content/Boss/Слендер2", Sprite("Boss"));
-        Assert.Equal("Content/Sounds/weapon1", Find("Effects").GetComponent<AudioSource>().lastOneShot.name);
+        Assert.Equal("Content/Sounds/weapon1", LastSound());
         Assert.True(Active("Particle0"));
         SceneRunner.Run(1f);
         Assert.False(Active("Anima0"));
@@ -192,7 +192,7 @@ public class JobTests : GameTest
         Tap("Buy10");
         Assert.Equal("200", Text("Money"));
         Assert.Equal("12", Text("Slot1/Count"));
-        Assert.Equal("Content/Sounds/buy", Find("Effects").GetComponent<AudioSource>().lastOneShot.name);
+        Assert.Equal("Content/Sounds/buy", LastSound());
         Assert.False(game.objectmanager.buttBuyWeapon[1].interactable);
         game.manager.BuyWeapon(10);
         Assert.Equal("200", Text("Money"));
@@ -210,7 +210,7 @@ public class JobTests : GameTest
         Assert.False(Active("Mod2/Badge"));
         Tap("Mod0");
         Assert.Equal("2", Text("Mod0/Count"));
-        Assert.Equal("Content/Sounds/tap", Find("Effects").GetComponent<AudioSource>().lastOneShot.name);
+        Assert.Equal("Content/Sounds/tap", LastSound());
         Assert.Equal("03:00", Text("Mod0/Badge/Time"));
         Assert.Equal(0.4f, Find("Mod1").GetComponent<Image>().color.a);
         Assert.Equal(1f, Find("Mod0").GetComponent<Image>().color.a);
@@ -416,6 +416,11 @@ public class JobTests : GameTest
         Func<string, int> count = tier => int.Parse(Regex.Match(log, tier + " = (\\d+)").Groups[1].Value);
         Assert.Equal(1000000, count("count"));
         Assert.True(count("wood") > count("iron") && count("iron") > count("gold") && count("gold") > 0);
+    }
+
+    string LastSound()
+    {
+        return game.soundm.OnePlay.lastOneShot.name;
     }
 
     static void PointerDown(string name)

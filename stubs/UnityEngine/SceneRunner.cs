@@ -28,7 +28,7 @@ namespace UnityEngine.SceneManagement
                     Activated(root);
                 }
             }
-            foreach (MonoBehaviour behaviour in ActiveScripts())
+            foreach (MonoBehaviour behaviour in ActiveScripts(ActiveObjects()))
             {
                 StartOnce(behaviour);
             }
@@ -42,7 +42,8 @@ namespace UnityEngine.SceneManagement
         public static void Frame(float deltaTime)
         {
             Time.unscaledDeltaTime = deltaTime;
-            foreach (MonoBehaviour behaviour in ActiveScripts())
+            List<GameObject> active = ActiveObjects();
+            foreach (MonoBehaviour behaviour in ActiveScripts(active))
             {
                 if (behaviour.enabled && behaviour.gameObject.activeInHierarchy && !behaviour.destroyed)
                 {
@@ -50,7 +51,7 @@ namespace UnityEngine.SceneManagement
                     Call(behaviour, "Update");
                 }
             }
-            foreach (GameObject g in ActiveObjects())
+            foreach (GameObject g in active)
             {
                 foreach (Component c in g.components.ToArray())
                 {
@@ -294,10 +295,10 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        static List<MonoBehaviour> ActiveScripts()
+        static List<MonoBehaviour> ActiveScripts(List<GameObject> active)
         {
             List<MonoBehaviour> scripts = new List<MonoBehaviour>();
-            foreach (GameObject g in ActiveObjects())
+            foreach (GameObject g in active)
             {
                 foreach (Component c in g.components)
                 {
