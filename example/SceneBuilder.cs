@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using GoogleMobileAds.Api;
+using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -293,7 +294,7 @@ public static class SceneBuilder
         Button button = g.AddComponent<Button>();
         if (onClick != null)
         {
-            button.onClick.AddListener(onClick);
+            UnityEventTools.AddPersistentListener(button.onClick, onClick);
         }
         return button;
     }

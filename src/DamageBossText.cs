@@ -63,6 +63,7 @@ public class DamageBossText : MonoBehaviour
         txt.text = "-" + dmg;
         transform.localPosition = pos;
         time = 1f;
+        a = 1f;
         start = true;
         gameObject.SetActive(true);
         Debug.Log(transform.position.z);
@@ -78,6 +79,7 @@ public class DamageBossText : MonoBehaviour
         txt.text = "+" + dmg + "$";
         transform.localPosition = pos;
         time = 1f;
+        a = 1f;
         start = true;
         gameObject.SetActive(true);
     }

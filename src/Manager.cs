@@ -174,7 +174,6 @@ public class Manager : MonoBehaviour
                 xst += (size + 20);
             }
 
-            xst = (-((size + 20) * count / 2 - (size + 20) / 2));
             yst -= size2 + 20;
 
             // Sets the next row's width from the items left after it; on the last pass this can go
@@ -187,6 +186,7 @@ public class Manager : MonoBehaviour
             {
                 count = Count - (a * maxObjectinLine + count);
             }
+            xst = (-((size + 20) * count / 2 - (size + 20) / 2));
         }
 
         OpenMessage(3);
@@ -265,8 +265,8 @@ public class Manager : MonoBehaviour
         now = ch;
         strt.objectmanager.message1Chest.sprite = Resources.Load<Sprite>(patchImg);
         strt.objectmanager.message1Name.text = name;
-        // The open path clears its own listeners; the locked path adds to message1Exit without
-        // clearing, so repeated calls stack Close handlers there.
+        // Each path clears the listeners of the buttons it sets before adding its own; the Close
+        // that the scene itself gives message1Exit stays.
         if(open)
         {
             strt.objectmanager.message1Open.onClick.RemoveAllListeners();
@@ -281,6 +281,7 @@ public class Manager : MonoBehaviour
             ch.SetOpen(strt.objectmanager.message1TimeToOpen.transform.GetChild(0).GetComponent<Text>(), true);
             strt.objectmanager.message1Rvideo.onClick.RemoveAllListeners();
             strt.objectmanager.message1TimeToOpen.onClick.RemoveAllListeners();
+            strt.objectmanager.message1Exit.onClick.RemoveAllListeners();
             strt.objectmanager.message1Rvideo.onClick.AddListener(ch.VideoRevard);
             strt.objectmanager.message1Exit.onClick.AddListener(ch.Close);
             strt.objectmanager.message1Open.gameObject.SetActive(false);

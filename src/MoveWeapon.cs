@@ -60,6 +60,10 @@ public class MoveWeapon : MonoBehaviour
         {
             vector = 1;
         }
+        if (Vertical == true)
+        {
+            vector = -vector;
+        }
 
         nowid = id - 1;
         if (nowid < 0)

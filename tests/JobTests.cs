@@ -120,10 +120,11 @@ public class JobTests : GameTest
     {
         PlayerPrefs.SetInt("guide", 1);
         PlayerPrefs.SetInt("hpboss0", 0);
-        PlayerPrefs.SetInt("idnowboss", 1);
+        PlayerPrefs.SetInt("hpboss1", 0);
+        PlayerPrefs.SetInt("idnowboss", 2);
         Start(false);
-        Tap("Portrait2");
-        Assert.Equal("Бенди", Text("BossName"));
+        Tap("Portrait3");
+        Assert.Equal("Чаки", Text("BossName"));
 
         Tap("Portrait0");
         Assert.Equal("Content/гробики/11", Sprite("Background"));
@@ -137,12 +138,15 @@ public class JobTests : GameTest
         Assert.Equal("3", Text("Slot0/Count"));
         Assert.False(Active("Anima0"));
 
-        Tap("Portrait1");
-        Assert.Equal("Бенди", Text("BossName"));
+        Tap("Portrait2");
+        Assert.Equal("Чаки", Text("BossName"));
         Assert.True(Active("Boss"));
+        SceneRunner.Run(0.1f);
+        float y = Find("BossScroll/Viewport/Content").transform.localPosition.y;
+        Assert.InRange(y, 1f, 199f);
         Tap("Slot0");
         Tap("Portrait0");
-        Assert.Equal("Бенди", Text("BossName"));
+        Assert.Equal("Чаки", Text("BossName"));
     }
 
     [Fact]

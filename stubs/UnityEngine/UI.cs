@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine's UI: UnityEngine.UI, UnityEngine.Events and UnityEngine.EventSystems,
-// with the members that the game's scripts and the example call.
+// Stand-in for the Unity engine's UI: UnityEngine.UI, UnityEngine.Events, UnityEngine.EventSystems and the
+// editor's UnityEventTools, with the members that the game's scripts and the example call.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.Events
 {
@@ -8,8 +9,13 @@ namespace UnityEngine.Events
 
     public delegate void UnityAction<T0>(T0 arg0);
 
+    /// <summary>
+    /// Calls set in the scene (persistent) run first and stay through RemoveAllListeners, which
+    /// clears only the calls that scripts added.
+    /// </summary>
     public class UnityEvent
     {
+        internal readonly List<UnityAction> persistentCalls = new List<UnityAction>();
         readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call)
@@ -24,7 +30,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
-            foreach (UnityAction call in calls.ToArray())
+            foreach (UnityAction call in persistentCalls.Concat(calls).ToArray())
             {
                 call();
             }
@@ -46,6 +52,22 @@ namespace UnityEngine.Events
             {
                 call(arg0);
             }
+        }
+    }
+}
+
+namespace UnityEditor.Events
+{
+    using UnityEngine.Events;
+
+    /// <summary>
+    /// Wires a call the way the scene file does, as a persistent call.
+    /// </summary>
+    public static class UnityEventTools
+    {
+        public static void AddPersistentListener(UnityEvent unityEvent, UnityAction call)
+        {
+            unityEvent.persistentCalls.Add(call);
         }
     }
 }
