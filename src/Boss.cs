@@ -64,7 +64,7 @@ public class Boss : MonoBehaviour
 	/// <summary>
 	/// Restores one boss from saved health. Health of zero or less counts as a kill: it is clamped
 	/// to 0, the boss is marked dead and the next id is opened. For example, a save with boss 2 at
-	/// -40 gives npNow 0, dead true and openid 3.
+	/// -40 gives hpNow 0, dead true and openid 3.
 	/// </summary>
 	public void LoadBoss(int id, int hpnow)
 	{
@@ -74,7 +74,7 @@ public class Boss : MonoBehaviour
 			this.openid = id + 1;
 			this.lboss[id].dead = true;
 		}
-		this.lboss[id].npNow = hpnow;
+		this.lboss[id].hpNow = hpnow;
 	}
 
 	/// <summary>
@@ -87,12 +87,12 @@ public class Boss : MonoBehaviour
 
 	public int GetHp()
 	{
-		return this.lboss[this.nowId].npNow;
+		return this.lboss[this.nowId].hpNow;
 	}
 
 	public int GetHp(int id)
 	{
-		return this.lboss[id].npNow;
+		return this.lboss[id].hpNow;
 	}
 
 	public int GetId()
@@ -128,10 +128,10 @@ public class Boss : MonoBehaviour
 
 	public void restart()
 	{
-		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].npNow);
+		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
 		// Bar width is health over max; for example 15000 of 20000 gives a scale of 0.75. Both are
 		// cast to float, so the result isn't cut to 0 by integer division.
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].npNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
 		this.Name.text = this.lboss[this.nowId].name;
 	}
 
@@ -141,17 +141,17 @@ public class Boss : MonoBehaviour
 	/// </summary>
 	public void Hit(float damage, float power)
 	{
-		this.lboss[this.nowId].npNow -= (int)damage;
+		this.lboss[this.nowId].hpNow -= (int)damage;
 		// A negative damage would raise health, so it is capped at hpMax.
-		if (this.lboss[this.nowId].npNow > this.lboss[this.nowId].hpMax)
+		if (this.lboss[this.nowId].hpNow > this.lboss[this.nowId].hpMax)
 		{
-			this.lboss[this.nowId].npNow = this.lboss[this.nowId].hpMax;
+			this.lboss[this.nowId].hpNow = this.lboss[this.nowId].hpMax;
 		}
-		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].npNow);
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].npNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
 		this.SpawnDmgText((int)damage, power);
 		this.strt.soundm.SoundAttack();
-		if (this.lboss[this.nowId].npNow <= 0)
+		if (this.lboss[this.nowId].hpNow <= 0)
 		{
 			this.Dead();
 		}
@@ -163,21 +163,21 @@ public class Boss : MonoBehaviour
 	/// </summary>
 	public void HitWeapon(float damage, float power)
 	{
-		this.lboss[this.nowId].npNow -= (int)damage;
-		if (this.lboss[this.nowId].npNow > this.lboss[this.nowId].hpMax)
+		this.lboss[this.nowId].hpNow -= (int)damage;
+		if (this.lboss[this.nowId].hpNow > this.lboss[this.nowId].hpMax)
 		{
-			this.lboss[this.nowId].npNow = this.lboss[this.nowId].hpMax;
+			this.lboss[this.nowId].hpNow = this.lboss[this.nowId].hpMax;
 		}
-		if (this.lboss[this.nowId].npNow < 0)
+		if (this.lboss[this.nowId].hpNow < 0)
 		{
-			this.lboss[this.nowId].npNow = 0;
+			this.lboss[this.nowId].hpNow = 0;
 		}
-		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].npNow);
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].npNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
 		// The text shows the damage dealt, not the health actually lost, so overkill shows its
 		// full amount.
 		this.SpawnDmgText((int)damage, power);
-		if (this.lboss[this.nowId].npNow <= 0)
+		if (this.lboss[this.nowId].hpNow <= 0)
 		{
 			this.Dead();
 		}
@@ -217,7 +217,7 @@ public class Boss : MonoBehaviour
 		{
 			if (this.lboss[i].dead)
 			{
-				Debug.Log(this.lboss[i].npNow);
+				Debug.Log(this.lboss[i].hpNow);
 				this.strt.objectmanager.picBoss[i].transform.parent.GetChild(1).gameObject.SetActive(true);
 			}
 		}
@@ -254,7 +254,7 @@ public class Boss : MonoBehaviour
 		case 0:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 5000;
-			this.lboss[this.lboss.Count - 1].npNow = 5000;
+			this.lboss[this.lboss.Count - 1].hpNow = 5000;
 			this.lboss[this.lboss.Count - 1].reward = 500;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Слендер";
@@ -281,7 +281,7 @@ public class Boss : MonoBehaviour
 		case 1:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 20000;
-			this.lboss[this.lboss.Count - 1].npNow = 20000;
+			this.lboss[this.lboss.Count - 1].hpNow = 20000;
 			this.lboss[this.lboss.Count - 1].reward = 2000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Бенди";
@@ -306,7 +306,7 @@ public class Boss : MonoBehaviour
 		case 2:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 100000;
-			this.lboss[this.lboss.Count - 1].npNow = 100000;
+			this.lboss[this.lboss.Count - 1].hpNow = 100000;
 			this.lboss[this.lboss.Count - 1].reward = 10000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Чаки";
@@ -331,7 +331,7 @@ public class Boss : MonoBehaviour
 		case 3:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 250000;
-			this.lboss[this.lboss.Count - 1].npNow = 250000;
+			this.lboss[this.lboss.Count - 1].hpNow = 250000;
 			this.lboss[this.lboss.Count - 1].reward = 25000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Фредди";
@@ -356,7 +356,7 @@ public class Boss : MonoBehaviour
 		case 4:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 750000;
-			this.lboss[this.lboss.Count - 1].npNow = 750000;
+			this.lboss[this.lboss.Count - 1].hpNow = 750000;
 			this.lboss[this.lboss.Count - 1].reward = 75000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Рейк";
@@ -381,7 +381,7 @@ public class Boss : MonoBehaviour
 		case 5:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 1000000;
-			this.lboss[this.lboss.Count - 1].npNow = 1000000;
+			this.lboss[this.lboss.Count - 1].hpNow = 1000000;
 			this.lboss[this.lboss.Count - 1].reward = 100000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Бабадук";
@@ -406,7 +406,7 @@ public class Boss : MonoBehaviour
 		case 6:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 2500000;
-			this.lboss[this.lboss.Count - 1].npNow = 2500000;
+			this.lboss[this.lboss.Count - 1].hpNow = 2500000;
 			this.lboss[this.lboss.Count - 1].reward = 250000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Самара Морган";
@@ -431,7 +431,7 @@ public class Boss : MonoBehaviour
 		case 7:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 5000000;
-			this.lboss[this.lboss.Count - 1].npNow = 5000000;
+			this.lboss[this.lboss.Count - 1].hpNow = 5000000;
 			this.lboss[this.lboss.Count - 1].reward = 500000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Джефф Убийца";
@@ -456,7 +456,7 @@ public class Boss : MonoBehaviour
 		case 8:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 10000000;
-			this.lboss[this.lboss.Count - 1].npNow = 10000000;
+			this.lboss[this.lboss.Count - 1].hpNow = 10000000;
 			this.lboss[this.lboss.Count - 1].reward = 1000000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Пеннивайз";
@@ -481,7 +481,7 @@ public class Boss : MonoBehaviour
 		case 9:
 			this.lboss.Add(new OneBoss());
 			this.lboss[this.lboss.Count - 1].hpMax = 50000000;
-			this.lboss[this.lboss.Count - 1].npNow = 50000000;
+			this.lboss[this.lboss.Count - 1].hpNow = 50000000;
 			this.lboss[this.lboss.Count - 1].reward = 5000000;
 			this.lboss[this.lboss.Count - 1].id = _id;
 			this.lboss[this.lboss.Count - 1].name = "Люцифер";
@@ -506,10 +506,10 @@ public class Boss : MonoBehaviour
 		default:
 			break;
 		}
-		// Only positive values replace the full health; zero or less leaves npNow at hpMax.
+		// Only positive values replace the full health; zero or less leaves hpNow at hpMax.
 		if (hp > 0)
 		{
-			this.lboss[_id].npNow = hp;
+			this.lboss[_id].hpNow = hp;
 		}
 		// Sets the label to this GameObject's name; restart right after replaces it with the
 		// current boss name.

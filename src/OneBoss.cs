@@ -2,14 +2,14 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// A boss's data. hpMax and npNow are its maximum and current health, and dead marks it as
+/// A boss's data. hpMax and hpNow are its maximum and current health, and dead marks it as
 /// defeated.
 /// </summary>
 public class OneBoss
 {
     public int id;
     public int hpMax;
-    public int npNow;
+    public int hpNow;
     public int reward;
     public string name;
     public string patchImgNormal = string.Empty;
