@@ -18,7 +18,7 @@ public class Chest : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     public float OpenTime;
 	public DateTime NowTime;
     private string patchImg;
-    private string nameChast;
+    private string nameChest;
     private bool open = false;
     public GameObject Lightgm;
     public GameObject Arrow;
@@ -225,13 +225,13 @@ public class Chest : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
             idmod = 0;
             countDrop = 4;
             patchImg = "Content/Кейсы/Деревянный";
-            nameChast = "«Деревянный кейс»";
+            nameChest = "«Деревянный кейс»";
             chestimg.sprite = Resources.Load<Sprite>(patchImg);
         }
         else if (tpc == TypeChest.Iron)
         {
             patchImg = "Content/Кейсы/Железный";
-            nameChast = "«Железный кейс»";
+            nameChest = "«Железный кейс»";
             chestimg.sprite = Resources.Load<Sprite>(patchImg);
             idweapon = 2;
             idmod = 1;
@@ -240,7 +240,7 @@ public class Chest : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
         else if (tpc == TypeChest.Gold)
         {
             patchImg = "Content/Кейсы/Золотой";
-            nameChast = "«Золотой кейс»";
+            nameChest = "«Золотой кейс»";
             chestimg.sprite = Resources.Load<Sprite>(patchImg);
             idweapon = 4;
             idmod = 2;
@@ -504,7 +504,7 @@ public class Chest : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     }
     public void MessageChest()
     {
-        strt.manager.OpenChest(patchImg, nameChast, open, this);
+        strt.manager.OpenChest(patchImg, nameChest, open, this);
     }
 
 

@@ -44,7 +44,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 
     public void RequestAll()
     {
-        RequesRewardChestVideo();
+        RequestRewardChestVideo();
         RequestInterstitial();
         RequestBanner();
     }
@@ -117,7 +117,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         // Load the banner with the request.
         bannerView.LoadAd(request);
     }
-    private void RequesRewardChestVideo()
+    private void RequestRewardChestVideo()
     {
         string adUnitId = "YOUR_REWARDED_AD_UNIT_ID";
         this.rewardChestVideo.LoadAd(this.CreateAdRequest(), adUnitId);
@@ -169,7 +169,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             "HandleRewardChestVideoFailedToLoad event received with message: " + args.Message);
         // Retries right away on failure. Repeated failures keep requesting with no delay between
         // attempts.
-        RequesRewardChestVideo();
+        RequestRewardChestVideo();
     }
 
     public void HandleRewardChestVideoOpened(object sender, EventArgs args)
@@ -188,7 +188,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         MonoBehaviour.print("HandleRewardChestVideoClosed event received " + args.ToString());
         // A rewarded video can't be shown twice, so the next one is requested as soon as this one
         // closes.
-        RequesRewardChestVideo();
+        RequestRewardChestVideo();
     }
 
     public void HandleRewardChestVideoRewarded(object sender, Reward args)

@@ -101,7 +101,7 @@ public class WeaponClick : MonoBehaviour,IPointerDownHandler, IPointerUpHandler,
             
     }
 
-    private void AttacK()
+    private void Attack()
     {
         strt.manager.UseWeapon(id);
     }
@@ -116,7 +116,7 @@ public class WeaponClick : MonoBehaviour,IPointerDownHandler, IPointerUpHandler,
         Debug.Log("Shot stop 2");
         start = false;
         t = 0;
-        AttacK();
+        Attack();
     }
 
     private void drag()
