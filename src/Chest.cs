@@ -150,27 +150,27 @@ public class Chest : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                 ChestIni(TypeChest.Wood, true);
                 // ChestIni has already loaded the saved remaining time, so this subtracts the time
                 // spent away. The cap after it stops the timer from exceeding the tier's full
-                // length, which is the TypeChest value in seconds.
+                // length.
                 OpenTime = OpenTime - t;
-                if (OpenTime > 3600f)
+                if (OpenTime > (int)TypeChest.Wood)
                 {
-                    OpenTime = 3600f;
+                    OpenTime = (int)TypeChest.Wood;
                 }
             } else if (newTpc == TypeChest.Iron.ToString())
             {
                 ChestIni(TypeChest.Iron, true);
                 OpenTime = OpenTime - t;
-                if (OpenTime > 10800f)
+                if (OpenTime > (int)TypeChest.Iron)
                 {
-                    OpenTime = 10800f;
+                    OpenTime = (int)TypeChest.Iron;
                 }
             } else if (newTpc == TypeChest.Gold.ToString())
             {
                 ChestIni(TypeChest.Gold, true);
                 OpenTime = OpenTime - t;
-                if (OpenTime > 18000f)
+                if (OpenTime > (int)TypeChest.Gold)
                 {
-                    OpenTime = 18000f;
+                    OpenTime = (int)TypeChest.Gold;
                 }
             }
             Debug.Log("OPENTIME Post= = " +OpenTime);

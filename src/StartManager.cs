@@ -32,9 +32,9 @@ public class StartManager : MonoBehaviour
 
     void Awake()
     {
-        Debug.Log(3600*5);
-        Debug.Log(3600*3);
-        Debug.Log(3600);
+        Debug.Log((int)TypeChest.Gold);
+        Debug.Log((int)TypeChest.Iron);
+        Debug.Log((int)TypeChest.Wood);
         tmp = new TimePlugin();
         tmp.Initialize();
         Debug.Log("HORROR debug = " + tmp.GetTime());
