@@ -129,9 +129,9 @@ public class Boss : MonoBehaviour
 	public void restart()
 	{
 		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
-		// Bar width is health over max; for example 15000 of 20000 gives a scale of 0.75. Both are
+		// Bar width is health over max; for example 15000 of 20000 gives a scale of 0.75. Health is
 		// cast to float, so the result isn't cut to 0 by integer division.
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / this.lboss[this.nowId].hpMax, 1f, 1f);
 		this.Name.text = this.lboss[this.nowId].name;
 	}
 
@@ -148,7 +148,7 @@ public class Boss : MonoBehaviour
 			this.lboss[this.nowId].hpNow = this.lboss[this.nowId].hpMax;
 		}
 		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / this.lboss[this.nowId].hpMax, 1f, 1f);
 		this.SpawnDmgText((int)damage, power);
 		this.strt.soundm.SoundAttack();
 		if (this.lboss[this.nowId].hpNow <= 0)
@@ -173,7 +173,7 @@ public class Boss : MonoBehaviour
 			this.lboss[this.nowId].hpNow = 0;
 		}
 		this.hp.text = this.strt.MoneyFormat(this.lboss[this.nowId].hpNow);
-		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / (float)this.lboss[this.nowId].hpMax, 1f, 1f);
+		this.hpbar.transform.localScale = new Vector3((float)this.lboss[this.nowId].hpNow / this.lboss[this.nowId].hpMax, 1f, 1f);
 		// The text shows the damage dealt, not the health actually lost, so overkill shows its
 		// full amount.
 		this.SpawnDmgText((int)damage, power);
@@ -240,7 +240,7 @@ public class Boss : MonoBehaviour
 	/// </summary>
 	private void SpawnDmgText(int dmg, float power)
 	{
-		this.strt.objectmanager.Checkfreedmg().GetComponent<DamageBossText>().StartDMG(dmg, power, new Vector3((float)UnityEngine.Random.Range(-300, 301), (float)UnityEngine.Random.Range(-300, 301), 0f));
+		this.strt.objectmanager.Checkfreedmg().GetComponent<DamageBossText>().StartDMG(dmg, power, new Vector3(UnityEngine.Random.Range(-300, 301), UnityEngine.Random.Range(-300, 301), 0f));
 	}
 
 	/// <summary>
@@ -513,7 +513,7 @@ public class Boss : MonoBehaviour
 		}
 		// Sets the label to this GameObject's name; restart right after replaces it with the
 		// current boss name.
-		this.Name.text = base.name;
+		this.Name.text = this.name;
 		// Reads lboss[nowId], so boss nowId must already be in the list; with nowId at 0 that
 		// holds from the first call.
 		this.restart();

@@ -101,7 +101,7 @@ public class Manager : MonoBehaviour
         {
             strt.soundm.SoundTap();
             strt.player.SetCountModToText(id);
-            bool start = strt.StartEffect(strt.player.mods[id].Time(), strt.player.mods[id].Efect(), id);
+            strt.StartEffect(strt.player.mods[id].Time(), strt.player.mods[id].Efect(), id);
         }
     }
 
@@ -246,8 +246,7 @@ public class Manager : MonoBehaviour
     {
         // Count times cost is int arithmetic; large counts can overflow.
         int cost = count * strt.player.weapons[nowbuyweapon].getCost();
-        bool b = strt.player.BuyItem(cost);
-        if(b)
+        if(strt.player.BuyItem(cost))
         {
             strt.soundm.SoundBuy();
             strt.player.weapons[nowbuyweapon].AddWeapon(count);

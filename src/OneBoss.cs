@@ -21,9 +21,7 @@ public class OneBoss
 
     public void InitializeWeaponStart(List<Vector3> v)
     {
-        // The list made here is replaced straight away, so PosWeaponstart ends up sharing the
-        // caller's list v.
-        PosWeaponstart = new List<Vector3>();
+        // PosWeaponstart shares the caller's list v.
         PosWeaponstart = v;
     }
 }

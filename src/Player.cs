@@ -147,31 +147,27 @@ public class Player : MonoBehaviour
     {
         for (int a = 0; a < mods.Count; a++)
         {
-            int count = mods[a].Count();
-            strt.objectmanager.SetCountMod(a, count);
+            strt.objectmanager.SetCountMod(a, mods[a].Count());
         }
     }
 
     public void SetCountModToText(int id)
     {
-        int count = mods[id].Count();
-        strt.objectmanager.SetCountMod(id, count);
+        strt.objectmanager.SetCountMod(id, mods[id].Count());
     }
 
     public void SetCountWeaponToText()
     {
         for (int a = 0; a < weapons.Count; a++)
         {
-            int count = weapons[a].Count();
-            strt.objectmanager.SetCountWeapon(a, count);
+            strt.objectmanager.SetCountWeapon(a, weapons[a].Count());
         }
         checkBuy();
     }
 
     public void SetCountWeaponToText(int id)
     {
-        int count = weapons[id].Count();
-        strt.objectmanager.SetCountWeapon(id, count);
+        strt.objectmanager.SetCountWeapon(id, weapons[id].Count());
         checkBuy();
     }
 
