@@ -14,7 +14,7 @@ public class DamageBossText : MonoBehaviour
 
     float distance = 300f;
 
-    float a = 1f;
+    float alpha = 1f;
 
     void Awake()
     {
@@ -42,16 +42,16 @@ public class DamageBossText : MonoBehaviour
                 time -= Time.unscaledDeltaTime;
                 // Alpha drops by 1 per second, the same rate as time, so it reaches 0 as the
                 // second ends. The text rises 300 local units per second.
-                a -= Time.unscaledDeltaTime;
+                alpha -= Time.unscaledDeltaTime;
                 transform.localPosition += new Vector3(0,distance * Time.unscaledDeltaTime, 0);
-                txt.color = new Color(txt.color.r,txt.color.g,txt.color.b, a);
+                txt.color = new Color(txt.color.r,txt.color.g,txt.color.b, alpha);
                 if (time <= 0)
                 {
                     start = false;
                     time = 0;
                     this.gameObject.SetActive(false);
                     // Reset so the next run starts fully opaque.
-                    a = 1;
+                    alpha = 1;
                 }
             }
         }
@@ -63,7 +63,7 @@ public class DamageBossText : MonoBehaviour
         txt.text = "-" + dmg;
         transform.localPosition = pos;
         time = 1f;
-        a = 1f;
+        alpha = 1f;
         start = true;
         gameObject.SetActive(true);
         Debug.Log(transform.position.z);
@@ -79,7 +79,7 @@ public class DamageBossText : MonoBehaviour
         txt.text = "+" + dmg + "$";
         transform.localPosition = pos;
         time = 1f;
-        a = 1f;
+        alpha = 1f;
         start = true;
         gameObject.SetActive(true);
     }

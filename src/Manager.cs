@@ -120,24 +120,24 @@ public class Manager : MonoBehaviour
         float size2 = 180;
 
         float xst = 0, yst = 0;
-        int Count=weapon.Count+mod.Count;
+        int itemCount=weapon.Count+mod.Count;
 
-        // Rows are the ceiling of Count / 5; with 7 items that is 2 rows, holding 5 and 2.
-        int Lines = Count / maxObjectinLine;
+        // Rows are the ceiling of itemCount / 5; with 7 items that is 2 rows, holding 5 and 2.
+        int lines = itemCount / maxObjectinLine;
 
-        if (Count - (Count / maxObjectinLine) * maxObjectinLine != 0)
+        if (itemCount - (itemCount / maxObjectinLine) * maxObjectinLine != 0)
         {
-            Lines++;
+            lines++;
         }
 
         int count;
-        if (Count >= maxObjectinLine)
+        if (itemCount >= maxObjectinLine)
         {
             count = maxObjectinLine;
         }
         else
         {
-            count = Count;
+            count = itemCount;
         }
 
         // Mods go first so their ids fill the grid before weapons; the layout indexes item in that
@@ -163,10 +163,10 @@ public class Manager : MonoBehaviour
 
         // Centres the grid; with 2 rows the first row sits at y = 200 and the next at 0, and 3
         // items start at x = -190.
-        yst = (Lines - 1) * (size2 + 20) / 2 + (size2 + 20) / 2;
+        yst = (lines - 1) * (size2 + 20) / 2 + (size2 + 20) / 2;
         xst = (-((size + 20) * count / 2 - (size + 20) / 2));
 
-        for (int a = 0; a < Lines; a++)
+        for (int a = 0; a < lines; a++)
         {
             for (int b = 0; b < count; b++)
             {
@@ -178,13 +178,13 @@ public class Manager : MonoBehaviour
 
             // Sets the next row's width from the items left after it; on the last pass this can go
             // to zero or below, which the loop bound then ignores.
-            if ((Count - (a * maxObjectinLine + count)) >= maxObjectinLine)
+            if ((itemCount - (a * maxObjectinLine + count)) >= maxObjectinLine)
             {
                 count = maxObjectinLine;
             }
             else
             {
-                count = Count - (a * maxObjectinLine + count);
+                count = itemCount - (a * maxObjectinLine + count);
             }
             xst = (-((size + 20) * count / 2 - (size + 20) / 2));
         }
