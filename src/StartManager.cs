@@ -200,22 +200,13 @@ public class StartManager : MonoBehaviour
     /// </summary>
     public string timeformat(float f)
     {
-        int s = 0;
-        int min = 0;
-        int h = 0;
-
-
-        h = (int)(f / 3600);
+        int h = (int)(f / 3600);
         
-        min = (int)((f - (h * 3600)) / 60);
+        int min = (int)((f - (h * 3600)) / 60);
         
-        s = (int)(f - ((min * 60) + (h * 3600)));
-            
-            
-            
-            
-            
-            string sec = "";
+        int s = (int)(f - ((min * 60) + (h * 3600)));
+
+        string sec = "";
         string minp = "";
         string hp = "";
 
